@@ -50,7 +50,7 @@ namespace UnityEngine.InputSystem.Interactions
                 case InputActionPhase.Waiting:
                     // In Waiting, a press past the point starts the timeout and records the start
                     // time.
-                    doProsessing(ref context);
+                    doProcessing(ref context);
 
                     break;
                 case InputActionPhase.Performed:
@@ -65,12 +65,12 @@ namespace UnityEngine.InputSystem.Interactions
                         
                     break; 
                 case InputActionPhase.Started:
-                    doProsessing(ref context);
+                    doProcessing(ref context);
                     break; 
             }
         }
 
-        private void doProsessing(ref InputInteractionContext context)
+        private void doProcessing(ref InputInteractionContext context)
         {
                 // A press below the point, with no hold already running, is ignored and the phase
                 // stays unchanged.
